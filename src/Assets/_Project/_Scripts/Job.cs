@@ -1,0 +1,5 @@
+public class Job {
+    public TruckerData trucker;
+    public CityData from;
+    public CityData to;
+}

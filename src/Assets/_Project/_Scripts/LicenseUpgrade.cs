@@ -1,0 +1,5 @@
+public class LicenseUpgrade : StandardWindow {
+    public void CloseLicenseUpgrade() {
+        Close();
+    }
+}

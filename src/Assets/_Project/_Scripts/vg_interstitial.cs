@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class vg_interstitial : MonoBehaviour {
+    public static string unityAdsid = "0000000";
+}
