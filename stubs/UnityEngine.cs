@@ -80,7 +80,7 @@ public class MonoBehaviour : Behaviour {
         StartCoroutine((IEnumerator)GetType().GetMethod(methodName, PlayerLoop.Any).Invoke(this, null));
     }
 
-    public void StartCoroutine(IEnumerator routine) => PlayerLoop.Step(new PlayerLoop.Routine { owner = this, body = routine });
+    public void StartCoroutine(IEnumerator routine) => PlayerLoop.Step(new PlayerLoop.Routine { body = routine });
 }
 
 public class Transform : Component {
@@ -208,7 +208,6 @@ public static class PlayerLoop {
     static readonly List<Routine> routines = new List<Routine>();
 
     internal class Routine {
-        public MonoBehaviour owner;
         public IEnumerator body;
         public float resumeAt;
     }
