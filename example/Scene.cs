@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -62,9 +61,8 @@ public static class Scene {
         Add<Database>("Database");
         Add<JobManager>("JobManager");
         Add<CityDatabase>("CityDatabase");
-        var faces = new List<Sprite>();
-        for(int i = 0; i < 9; i++) faces.Add(new Sprite { name = "trucker face " + i });
-        Add<TruckerDatabase>("TruckerDatabase").maleTruckerFaces = faces.ToArray();
+        var faces = Add<TruckerDatabase>("TruckerDatabase").maleTruckerFaces = new Sprite[9];
+        for(int i = 0; i < 9; i++) faces[i] = new Sprite { name = "trucker face " + i };
 
         var topBar = Add<TopBar>("TopBar");
         topBar.SoftCurrency = Add<Text>("Soft Currency");
@@ -87,14 +85,13 @@ public static class Scene {
         Add<Garage>("Garage", false);
         var customization = Add<CustomizationHandler>("Customization", false);
         customization.OwnedLevel = 1;
-        var levels = new List<UpgradeSelectButton>();
+        customization.LevelButtons = new UpgradeSelectButton[3];
         for(int i = 0; i < 3; i++) {
             var level = Add<UpgradeSelectButton>("Upgrade Level " + i);
             level.Level = Add<Text>("Upgrade Level " + i + " label");
             level.Selection = Hidden("Upgrade Level " + i + " selection");
-            levels.Add(level);
+            customization.LevelButtons[i] = level;
         }
-        customization.LevelButtons = levels.ToArray();
 
         var shop = Add<UnibillManager>("UnibillManager");
         shop.VideoRewardDisabled = Hidden("Video Reward Disabled");

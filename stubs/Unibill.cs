@@ -5,7 +5,9 @@ public class PurchasableItem {
     public string Id;
 }
 
-public class PurchaseEvent { }
+public class PurchaseEvent {
+    public PurchasableItem PurchasedItem;
+}
 
 public static class Unibiller {
     public static Action<PurchaseEvent> onPurchaseCompleteEvent;

@@ -9,9 +9,8 @@ using System.Reflection;
 namespace UnityEngine;
 
 public class Object {
-    string objectName = "";
     internal bool destroyed;
-    public virtual string name { get => objectName; set => objectName = value; }
+    public virtual string name { get; set; } = "";
     static bool Alive(Object o) => !ReferenceEquals(o, null) && !o.destroyed;
     public static bool operator ==(Object a, Object b) => Alive(a) || Alive(b) ? ReferenceEquals(a, b) : true;
     public static bool operator !=(Object a, Object b) => !(a == b);
@@ -171,7 +170,7 @@ public struct Touch {
     public TouchPhase phase;
 }
 
-public enum TouchPhase { Began, Moved }
+public enum TouchPhase { Moved }
 public enum KeyCode { Escape }
 public enum Space { World, Self }
 

@@ -43,9 +43,9 @@ public class MenuSceneTests {
         if(frame) Frame();
     }
 
-    static void Buy(UnibillMenuItem item) {
-        item.OnClick();
-        Unibiller.onPurchaseCompleteEvent(new PurchaseEvent()); // the store's answer
+    static void Buy(UnibillMenuItem item, bool click = true) {
+        if(click) item.OnClick();
+        Unibiller.onPurchaseCompleteEvent(new PurchaseEvent { PurchasedItem = new PurchasableItem { Id = item.myPack.ID } }); // the store's answer
     }
 
     [Fact]
@@ -169,6 +169,8 @@ public class MenuSceneTests {
         Run(0.1f);
         Equal(3, JobManager.instance.Jobs.Count(j => j.trucker == santa && j.from == santa.CurrentLocation && j.to != j.from));
         Equal(4, PlayerPrefs.GetInt("AchievementBuyIAP"));
+        Buy(items[0], false); // pending: no pack chosen
+        Equal(1120, Account.HardCurrency);
     }
 
     [Fact]
@@ -246,7 +248,7 @@ public class MenuSceneTests {
     [Fact]
     public void SideWindowFollowsTheDragSnapsAndSlides() {
         var side = Find<SideWindow>("Side Window");
-        foreach(var (dx, end) in new[] { (400f, 0f), (-100f, -300f) }) {
+        foreach(var (dx, end) in new[] { (-100f, -300f), (400f, 0f) }) {
             side.startDrag();
             var start = side.myParent.anchoredPosition.x;
             Touch(300, dx, 0, false);
@@ -255,7 +257,7 @@ public class MenuSceneTests {
             side.endDrag();
             Equal(end, side.myParent.anchoredPosition.x);
         }
-        foreach(var (opened, end) in new[] { (true, 0f), (false, -300f) }) {
+        foreach(var (opened, end) in new[] { (false, -300f), (true, 0f) }) {
             side.WindowClick();
             Frame();
             InRange(side.myParent.anchoredPosition.x, -299, -1);

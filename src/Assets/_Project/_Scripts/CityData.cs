@@ -1,4 +1,2 @@
 [System.Serializable]
-public class CityData {
-    public string cityName;
-}
+public class CityData { }

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 
 public class CityDatabase : MonoBehaviour {
     public static CityDatabase instance;
-    public List<CityData> cityDataList = new List<CityData> {
-        new CityData { cityName = "Hamburg" }, new CityData { cityName = "Berlin" },
-        new CityData { cityName = "Munich" }, new CityData { cityName = "Rotterdam" }
-    };
+    public List<CityData> cityDataList = new List<CityData> { new CityData(), new CityData(), new CityData(), new CityData() };
 
     void Awake() {
         instance = this;

@@ -164,6 +164,8 @@ public class UnibillManager : MonoBehaviour {
     }
 
     void onPurchased(PurchaseEvent e) {
+        if(curPack == null)
+            curPack = Array.Find(FindObjectsOfType(typeof(UnibillPack)) as UnibillPack[], pack => pack.ID == e.PurchasedItem.Id);
         if(MenuManager.instance != null)
             MenuManager.instance.RefreshSpecialOffers(curPack);
         curPack.CompletePurchase();

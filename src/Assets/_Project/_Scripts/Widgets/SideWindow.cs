@@ -33,6 +33,7 @@ public class SideWindow : MonoBehaviour {
         var result = (end - start);
         result *= 99999;
         myParent.anchoredPosition = new Vector2(Mathf.Clamp(result, min, max), 0);
+        isOpened = myParent.anchoredPosition.x >= max;
     }
 
     public void AutoOpen() {
