@@ -142,7 +142,7 @@ public class UnibillManager : MonoBehaviour {
     }
 
     public void WatchVideoForGold() {
-        VideoAdHandler.instance.ShowAdvertisement(new Action(OnVideoCompleted));
+        VideoAdHandler.instance.ShowAdvertisement(OnVideoCompleted);
     }
 
     public void OnVideoCompleted() {

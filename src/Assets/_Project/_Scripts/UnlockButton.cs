@@ -31,12 +31,12 @@ public class UnlockButton : MonoBehaviour {
 
     public void BuyEmpireLvl() {
         if(FadeManager.instance.inTransition) return;
-        ConfirmPurchase.instance.HandlePayment(price, softBuy, new System.Action(MyCallBack));
+        ConfirmPurchase.instance.HandlePayment(price, softBuy, MyCallBack);
     }
 
     public void buyEmployeeSlot() {
         if(FadeManager.instance.inTransition) return;
-        ConfirmPurchase.instance.HandlePayment(price, softBuy, new System.Action(MyCallBack));
+        ConfirmPurchase.instance.HandlePayment(price, softBuy, MyCallBack);
     }
     private void MyCallBack() {
         callbackEvent.Invoke();
