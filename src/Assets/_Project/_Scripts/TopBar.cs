@@ -49,8 +49,7 @@ public class TopBar : MonoBehaviour {
         HardCurrency.text = MenuManager.instance.ConvertToMoney(Account.instance.HardCurrency);
         Fuel.text = MenuManager.instance.ConvertToMoney(Account.instance.Fuel);
         Level.text = "Level " + (Account.instance.PlayerLevel + 1);
-        var max =  Constants.instance.ExperienceRequired[Account.instance.PlayerLevel];
-        LevelFill.maxValue = max;
+        LevelFill.maxValue = Constants.instance.ExperienceRequired[Account.instance.PlayerLevel];
         LevelFill.value = Account.instance.Experience;
         License.text = Account.instance.License + " License";
         MuteMusic.isOn = Account.instance.SoundMuted == 1;

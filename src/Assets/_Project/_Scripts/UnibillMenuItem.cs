@@ -47,10 +47,7 @@ public class UnibillMenuItem : MonoBehaviour {
         }
 
         if(Description != null) {
-            string des = myPack.DescriptionText;
-            des = des.Replace("NEWLINE", "\n");
-
-            Description.text = des;
+            Description.text = myPack.DescriptionText.Replace("NEWLINE", "\n");
         }
 
         if(myPack.NonConsumable) {
